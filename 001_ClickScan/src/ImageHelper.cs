@@ -1,0 +1,123 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Drawing.Printing;
+using System.Linq;
+using ClickScan.Common.Config;
+
+namespace ClickScan
+{
+    public static class ImageHelper
+    {
+        public static Bitmap RenderOutput(Bitmap sourceB, ScanProfile profile)
+        {
+            Rectangle sd;
+            // Cropping is only tried when the paper size is automatic; a fixed size always keeps
+            // the whole scan.
+            if (!profile.PaperSize.IsAuto)
+                sd = new Rectangle(0, 0, sourceB.Width, sourceB.Height);
+            else
+                sd = FindCropRectangle(sourceB);       
+            Bitmap clone = null;
+
+            int d = (int)sourceB.HorizontalResolution;
+            // OutputScale is a percent of the source's horizontal DPI; for a 300 DPI scan at 50,
+            // newDpi is 150 and f is 0.5. Truncation can give zero, which makes the Bitmap
+            // constructor throw.
+            int newDpi = (int)((float)d * (float)profile.OutputScale / 100f);
+            // f is taken from the truncated DPI, not OutputScale, so the pixel size stays in step
+            // with the resolution stamped on the output.
+            float f = (float)newDpi / (float)d;
+
+            try
+            {
+                clone = new Bitmap((int)(sd.Width * f), (int)(sd.Height * f));
+                clone.SetResolution(newDpi, newDpi);
+
+                using (Graphics ga = Graphics.FromImage(clone))
+                {
+                    // When nothing is scaled or cropped, the pixels are copied directly and the
+                    // high-quality settings are skipped.
+                    if (f == 1 && sd.Width == sourceB.Width && sd.Height == sourceB.Height)
+                    {
+                        ga.DrawImageUnscaled(sourceB, 0, 0);
+                    }
+                    else
+                    {
+                        ga.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                        ga.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                        ga.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                        // SourceCopy replaces destination pixels, including alpha, instead of
+                        // blending over the blank bitmap.
+                        ga.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+                        ga.DrawImage(sourceB, new Rectangle(0, 0, clone.Width, clone.Height), sd, GraphicsUnit.Pixel);
+                    }
+                }
+
+                return clone;
+            }
+            catch
+            {
+                // The new bitmap is disposed here only on failure; on success the caller owns it.
+                if (clone != null)
+                    clone.Dispose();
+                throw;
+            }
+        }
+
+        private static Rectangle FindCropRectangle(Bitmap sourceB)
+        {           
+            return new Rectangle(0, 0, sourceB.Width, sourceB.Height);
+        }
+
+        public static Bitmap CreateThumbnail(Bitmap b, int width, int height)
+        {
+            Bitmap clone = null;
+            try
+            {
+                clone = new Bitmap(width, height);
+                clone.MakeTransparent();
+
+                // The smaller ratio fits the whole page inside the box; a 1000x2000 page in
+                // 100x100 draws at 50x100, centered at X 25.
+                float f = Math.Min(width / (float)b.Width, height / (float)b.Height);
+                Rectangle dest = new Rectangle();
+                dest.Width = (int)(b.Width * f);
+                dest.Height = (int)(b.Height * f);
+                dest.X = (width - dest.Width) / 2;
+                dest.Y = (height - dest.Height) / 2;
+
+                using (Graphics g = Graphics.FromImage(clone))
+                {
+                    g.DrawImage(b, dest);
+                    // The frame leaves the last row and column for the light edge lines drawn
+                    // next.
+                    g.DrawRectangle(Pens.Gray, 0, 0, clone.Width - 2, clone.Height - 2);
+                    g.DrawLine(Pens.White, clone.Width - 1, 0, clone.Width - 1, 2);
+                    g.DrawLine(Pens.LightGray, clone.Width - 1, 3, clone.Width - 1, clone.Height - 1);
+                    g.DrawLine(Pens.White, 0, clone.Height - 1, 2, clone.Height - 1);
+                    g.DrawLine(Pens.LightGray, 3, clone.Height - 1, clone.Width - 2, clone.Height - 1);
+                }
+                return clone;
+            }
+            catch
+            {
+                if (clone != null)
+                    clone.Dispose();
+                throw;
+            }
+        }
+
+        public static void SaveImage(string fileName, Bitmap b, ImageFormat imageFormat, params EncoderParameter[] parameters)
+        {
+            ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().Where(x => x.FormatID.Equals(imageFormat.Guid)).FirstOrDefault();
+            // Without a matching encoder or any parameters, the plain format-based save is used.
+            if (codec == null || parameters == null || parameters.Length == 0)
+                b.Save(fileName, imageFormat);
+            else
+            {
+                b.Save(fileName, codec, new EncoderParameters(parameters.Length) { Param = parameters });
+            }
+        }
+    }
+}
