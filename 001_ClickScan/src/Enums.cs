@@ -238,3 +238,27 @@ namespace ClickScan
         Contrast = 6155
     }
 }
+
+namespace ClickScan
+{
+    public static class WiaPropertyExtensions
+    {
+        /// <summary>
+        /// False for the properties documented above as read-only.
+        /// </summary>
+        public static bool IsWriteable(this WiaProperty property)
+        {
+            switch (property)
+            {
+                case WiaProperty.DeviceName:
+                case WiaProperty.DocumentHandlingCapabilities:
+                case WiaProperty.DocumentHandlingStatus:
+                case WiaProperty.MaxOpticalXRes:
+                case WiaProperty.MaxOpticalYRes:
+                    return false;
+                default:
+                    return true;
+            }
+        }
+    }
+}

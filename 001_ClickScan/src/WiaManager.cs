@@ -22,6 +22,23 @@ namespace ClickScan
         /// </summary>
         public static event EventHandler<DeviceEventArgs> DeviceRemoved;
 
+        static WiaManager()
+        {
+            _manager.RegisterEvent(WiaEvent.WIA_EVENT_DEVICE_CONNECTED.ToString("B"), "*");
+            _manager.RegisterEvent(WiaEvent.WIA_EVENT_DEVICE_DISCONNECTED.ToString("B"), "*");
+            _manager.OnEvent += manager_OnEvent;
+        }
+
+        /// <summary>
+        /// Undoes the event registration made by the static constructor.
+        /// </summary>
+        public static void Dispose()
+        {
+            _manager.OnEvent -= manager_OnEvent;
+            _manager.UnregisterEvent(WiaEvent.WIA_EVENT_DEVICE_CONNECTED.ToString("B"), "*");
+            _manager.UnregisterEvent(WiaEvent.WIA_EVENT_DEVICE_DISCONNECTED.ToString("B"), "*");
+        }
+
         /// <summary>
         /// Eventhanler for when plugin/unplug events are received.
         /// </summary>
@@ -271,7 +288,7 @@ namespace ClickScan
         /// <summary>
         /// Sets a list of properties. This method should be used whenever an item property is to be set.
         /// </summary>
-        private static void SetProperties(IDictionary<WiaProperty, object> propertyMap, params Wia.Properties[] propertiesCollectionList)
+        public static void SetProperties(IDictionary<WiaProperty, object> propertyMap, params Wia.Properties[] propertiesCollectionList)
         {
             // The same map is applied to each collection in turn.
             foreach(Wia.Properties wiaProperties in propertiesCollectionList)
