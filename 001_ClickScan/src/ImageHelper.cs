@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
+using System.IO;
 using System.Linq;
+using System.Text;
 using ClickScan.Common.Config;
 
 namespace ClickScan
@@ -118,6 +120,49 @@ namespace ClickScan
             {
                 b.Save(fileName, codec, new EncoderParameters(parameters.Length) { Param = parameters });
             }
+
+            // Mono's PNG encoder writes no resolution, so it is added as GDI+ writes it on Windows.
+            if (imageFormat.Equals(ImageFormat.Png) && Type.GetType("Mono.Runtime") != null)
+            {
+                WritePngResolution(fileName, b.HorizontalResolution, b.VerticalResolution);
+            }
+        }
+
+        /// <summary>
+        /// Inserts a pHYs chunk (pixels per metre, rounded up so the dpi reads back whole) after
+        /// the signature and IHDR chunk.
+        /// </summary>
+        private static void WritePngResolution(string fileName, float dpiX, float dpiY)
+        {
+            var bytes = File.ReadAllBytes(fileName);
+            var chunk = new byte[21];
+            chunk[3] = 9;
+            Encoding.ASCII.GetBytes("pHYs").CopyTo(chunk, 4);
+            BigEndian((int)Math.Ceiling(dpiX / 0.0254)).CopyTo(chunk, 8);
+            BigEndian((int)Math.Ceiling(dpiY / 0.0254)).CopyTo(chunk, 12);
+            chunk[16] = 1;
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < 17; i++)
+            {
+                crc ^= chunk[i];
+                for (int k = 0; k < 8; k++)
+                {
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+                }
+            }
+            BigEndian((int)~crc).CopyTo(chunk, 17);
+
+            using (var stream = File.Create(fileName))
+            {
+                stream.Write(bytes, 0, 33);
+                stream.Write(chunk, 0, chunk.Length);
+                stream.Write(bytes, 33, bytes.Length - 33);
+            }
+        }
+
+        private static byte[] BigEndian(int value)
+        {
+            return new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
         }
     }
 }

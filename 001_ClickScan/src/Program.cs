@@ -102,6 +102,9 @@ namespace ClickScan
                             if (_startScanMode == true && CurrentProfile != null)
                             {
                                 var form = new ScanForm();
+                                // Set before the window exists: Mono recreates a shown window when
+                                // ScanForm_Load changes it, and leaves the old one on screen.
+                                form.ShowInTaskbar = true;
                                 form.SetProfile(CurrentProfile);
                                 _form = form;
                             }

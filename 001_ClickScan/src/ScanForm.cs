@@ -19,6 +19,7 @@ namespace ClickScan
 				ScanEngine _engine;
 
 				bool _closeOnScanEnd;
+				string _scanName;
 				WaitForScannerForm _waitForm;
 
 				public ScanForm()
@@ -274,6 +275,7 @@ namespace ClickScan
 								previewImageList.Images.Clear();
 						}
 
+						_scanName = nameTextBox.Text;
 						_engine.BeginScan(locationTextBox.Text, nameTextBox.Text);
 				}
 				
@@ -340,7 +342,9 @@ namespace ClickScan
 
 				private void deviceBindingSource_ListChanged(object sender, ListChangedEventArgs e)
 				{
-						if (deviceComboBox.Items.Count == 0)
+						// Mono also raises ListChanged when the list is bound, so an open wait dialog
+						// is not opened twice.
+						if (deviceComboBox.Items.Count == 0 && _waitForm == null)
 						{
 
 								// Wait for a device.
@@ -362,6 +366,7 @@ namespace ClickScan
 												}
 
 												_waitForm.Dispose();
+												_waitForm = null;
 										};
 
 								_waitForm.Owner = this;
@@ -464,6 +469,9 @@ namespace ClickScan
 
 				private void scanPagesButton_Click(object sender, EventArgs e)
 				{
+						// The name box is cleared after each scan; more pages go on under the
+						// document's name.
+						nameTextBox.Text = _scanName;
 						StartScan();
 				}
 

@@ -42,23 +42,24 @@ namespace ClickScan
             // 
             // toolStrip
             // 
-            this.toolStrip.BackColor = Color.Transparent;
+            this.toolStrip.BackColor = SystemColors.Window;
             this.toolStrip.CanOverflow = false;
-            this.toolStrip.Dock = DockStyle.Right;
+            this.toolStrip.Dock = DockStyle.Fill;
             this.toolStrip.Font = new Font("Segoe UI", 10F);
             this.toolStrip.GripStyle = ToolStripGripStyle.Hidden;
             this.toolStrip.ImageScalingSize = new Size(24, 24);
             this.toolStrip.Items.AddRange(new ToolStripItem[] {
                 this.scanButton,
                 this.settingsButton});
-            this.toolStrip.Location = new Point(500, 0);
+            this.toolStrip.Location = new Point(0, 0);
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Padding = new Padding(0, 6, 8, 0);
-            this.toolStrip.Size = new Size(264, 47);
+            this.toolStrip.Size = new Size(764, 47);
             this.toolStrip.TabIndex = 1;
             // 
             // scanButton
             // 
+            this.scanButton.Alignment = ToolStripItemAlignment.Right;
             this.scanButton.Image = Resources.save_new;
             this.scanButton.ImageTransparentColor = Color.Magenta;
             this.scanButton.Name = "scanButton";
@@ -69,6 +70,7 @@ namespace ClickScan
             // 
             // settingsButton
             // 
+            this.settingsButton.Alignment = ToolStripItemAlignment.Right;
             this.settingsButton.Image = Resources.settings;
             this.settingsButton.ImageTransparentColor = Color.Magenta;
             this.settingsButton.Name = "settingsButton";

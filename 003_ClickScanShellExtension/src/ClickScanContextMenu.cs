@@ -154,11 +154,11 @@ namespace ClickScan.ShellExtension
                 
                 // A feeder or duplex source takes precedence over colour depth when picking the
                 // icon.
-                if(profile.Source == ScanSource.Feeder || profile.Source == ScanSource.Duplex)
+                if(profile.Source == ScanSource.FeederSingle || profile.Source == ScanSource.FeederDouble)
                 {
                     profileIcon = _feederIconHandle;
                 }
-                else if(profile.ColorDepth == ColorDepth.BlackAndWhite || profile.ColorDepth == ColorDepth.Greyscale)
+                else if(profile.ColorDepth == ColorDepth.BlackAndWhite || profile.ColorDepth == ColorDepth.Grayscale)
                 {
                     profileIcon = _documentIconHandle;
                 }

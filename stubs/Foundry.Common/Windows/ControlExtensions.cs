@@ -1,0 +1,47 @@
+// Replacement for the maker's Foundry.Common library: thread marshalling and enabling for controls and forms.
+using System;
+using System.Windows.Forms;
+
+namespace Foundry.Common.Windows
+{
+    public static class ControlExtensions
+    {
+        /// <summary>
+        /// Runs the action on the control's UI thread and waits for it.
+        /// </summary>
+        public static void InvokeIfRequired(this Control control, Action action)
+        {
+            if (control.InvokeRequired)
+            {
+                control.Invoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+
+        /// <summary>
+        /// Runs the action on the control's UI thread, queued when called from another thread.
+        /// </summary>
+        public static void BeginInvokeIfRequired(this Control control, Action action)
+        {
+            if (control.InvokeRequired)
+            {
+                control.BeginInvoke(action);
+            }
+            else
+            {
+                action();
+            }
+        }
+
+        /// <summary>
+        /// Enables or disables the whole window (the managed counterpart of EnableWindow).
+        /// </summary>
+        public static void SetNativeEnabled(this Form form, bool enabled)
+        {
+            form.Enabled = enabled;
+        }
+    }
+}
