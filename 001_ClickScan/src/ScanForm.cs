@@ -330,6 +330,8 @@ namespace ClickScan
 						Show();
 
 						var source = new WiaDeviceBindingSource();
+						// Disposed with the form, which unsubscribes it from WiaManager's events.
+						components.Add(source);
 						source.ListChanged += deviceBindingSource_ListChanged;
 					
 						deviceComboBox.DataSource = source;
@@ -382,7 +384,16 @@ namespace ClickScan
 								var scannedPage = (ScannedPage)previewListView.SelectedItems[0].Tag;
 								if (File.Exists(scannedPage.OutputFileName))
 								{
-										System.Diagnostics.Process.Start(scannedPage.OutputFileName);
+										// Mono's shell execute starts programs only, so a page is
+										// opened through xdg-open there.
+										if (Type.GetType("Mono.Runtime") != null)
+										{
+												System.Diagnostics.Process.Start("xdg-open", "\"" + scannedPage.OutputFileName + "\"");
+										}
+										else
+										{
+												System.Diagnostics.Process.Start(scannedPage.OutputFileName);
+										}
 								}
 						}
 				}

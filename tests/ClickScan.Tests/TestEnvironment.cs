@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 // ClickScanConfig and WiaManager keep static state, so the tests run one at a time.
@@ -33,6 +34,12 @@ namespace ClickScan.Tests
                     sheet.Save(Path.Combine(scanner, "sheet" + i + ".png"), ImageFormat.Png);
                 }
             }
+
+            // WiaManager is made on a thread without a message loop, so the stand-in raises its
+            // device events on its own thread rather than posting them to one test's window.
+            var thread = new Thread(() => WiaManager.GetAvailableDevices());
+            thread.Start();
+            thread.Join();
         }
 
         public static string NewFolder()
