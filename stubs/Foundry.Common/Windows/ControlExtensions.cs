@@ -37,11 +37,16 @@ namespace Foundry.Common.Windows
         }
 
         /// <summary>
-        /// Enables or disables the whole window (the managed counterpart of EnableWindow).
+        /// Enables or disables the whole window (the managed counterpart of EnableWindow). Under
+        /// Mono a shown form whose Enabled goes false and back takes no more mouse input, so the
+        /// form's controls are switched instead.
         /// </summary>
         public static void SetNativeEnabled(this Form form, bool enabled)
         {
-            form.Enabled = enabled;
+            foreach (Control control in form.Controls)
+            {
+                control.Enabled = enabled;
+            }
         }
     }
 }
