@@ -55,6 +55,106 @@ namespace ClickScan.Tests
         }
 
         [Fact]
+        public void CancelRemovesTheWrittenPagesAndAFailedScanKeepsThemOnlyIfAsked()
+        {
+            // A sheet that isn't an image makes the fourth page's transfer fail.
+            var badSheet = Path.Combine(TestEnvironment.Scanners, "WIA Office Scanner", "sheet4.png");
+            try
+            {
+                Ui.OnNewThread(() =>
+                {
+                    using (var form = NewScanForm())
+                    {
+                        var preview = Ui.Get<ListView>(form, "previewListView");
+                        var name = Ui.Get<TextBox>(form, "nameTextBox");
+                        var scanDocument = Ui.Get<ToolStripButton>(form, "scanDocumentButton");
+                        Func<string, Func<bool>> answer = button => () =>
+                        {
+                            var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == "Scan error");
+                            box?.Controls.OfType<Button>().Single(x => x.Text.Replace("&", "") == button).PerformClick();
+                            return box != null;
+                        };
+                        int steps = Ui.Run(form,
+                            () =>
+                            {
+                                Ui.Get<TextBox>(form, "locationTextBox").Text = _folder;
+                                name.Text = "Cancelled";
+                                Ui.Get<ToolStripButton>(form, "scanButton").PerformClick();
+                                // Cancel as soon as the first page is in, before the next one.
+                                var cancel = Ui.Get<ToolStripButton>(form, "cancelButton");
+                                Ui.Get<ScanEngine>(form, "_engine").PageScanned += (s, e) => form.Invoke((Action)cancel.PerformClick);
+                                return true;
+                            },
+                            () =>
+                            {
+                                if (!scanDocument.Visible)
+                                {
+                                    return false;
+                                }
+                                Assert.Empty(preview.Items);
+                                Assert.Empty(Directory.GetFiles(_folder));
+                                File.WriteAllText(badSheet, "not an image");
+                                name.Text = "Dropped";
+                                scanDocument.PerformClick();
+                                return true;
+                            },
+                            answer("No"),
+                            () =>
+                            {
+                                if (!scanDocument.Visible)
+                                {
+                                    return false;
+                                }
+                                Assert.Empty(preview.Items);
+                                Assert.Empty(Directory.GetFiles(_folder));
+                                name.Text = "Kept";
+                                scanDocument.PerformClick();
+                                return true;
+                            },
+                            answer("Yes"),
+                            () => scanDocument.Visible);
+
+                        Assert.Equal(6, steps);
+                        Assert.Equal(3, preview.Items.Count);
+                    }
+                });
+            }
+            finally
+            {
+                File.Delete(badSheet);
+            }
+
+            Assert.Equal(new[] { "Kept1.png", "Kept2.png", "Kept3.png" }, Directory.GetFiles(_folder).Select(Path.GetFileName).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void SettingsButtonClosesTheScanWindowAndSwitchesToTheSettingsWindow()
+        {
+            var program = typeof(ScanEngine).Assembly.GetType("ClickScan.Program");
+            Ui.Call(program, "ParseArgs", (object)new[] { "-p:\"Color Document [feeder]\"", "-o:\"" + _folder + "\"" });
+            bool closed = false;
+
+            Ui.OnNewThread(() =>
+            {
+                using (var form = NewScanForm())
+                {
+                    Ui.Run(form, () =>
+                    {
+                        Ui.Get<ToolStripButton>(Ui.Get<TopPanel>(form, "topPanel"), "settingsButton").PerformClick();
+                        closed = !form.Visible;
+                        return true;
+                    });
+                }
+            });
+
+            Assert.True(closed, "the scan window closes");
+            Assert.Null(program.GetProperty("CurrentProfile").GetValue(null));
+            Assert.Null(program.GetField("OutputPath").GetValue(null));
+            // Program.Main opens the settings window next.
+            Assert.Equal(false, program.GetField("_startScanMode", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+        }
+
+        [Fact]
         public void EmptyNameOrFolderIsRefused()
         {
             using (var form = NewScanForm())
