@@ -57,10 +57,11 @@ namespace ClickScan.Tests
         [Fact]
         public void CancelRemovesTheWrittenPagesAndAFailedScanKeepsThemOnlyIfAsked()
         {
-            // A sheet that isn't an image makes the fourth page's transfer fail.
+            // A sheet that isn't an image makes the fourth page's transfer fail; the cancelled scan stops at the first.
             var badSheet = Path.Combine(TestEnvironment.Scanners, "WIA Office Scanner", "sheet4.png");
             try
             {
+                File.WriteAllText(badSheet, "not an image");
                 Ui.OnNewThread(() =>
                 {
                     using (var form = NewScanForm())
@@ -74,6 +75,19 @@ namespace ClickScan.Tests
                             box?.Controls.OfType<Button>().Single(x => x.Text.Replace("&", "") == button).PerformClick();
                             return box != null;
                         };
+                        // Once the scan has ended: no page left in the preview or the folder, then the next document.
+                        Func<string, Func<bool>> emptyThenScan = next => () =>
+                        {
+                            if (!scanDocument.Visible)
+                            {
+                                return false;
+                            }
+                            Assert.Empty(preview.Items);
+                            Assert.Empty(Directory.GetFiles(_folder));
+                            name.Text = next;
+                            scanDocument.PerformClick();
+                            return true;
+                        };
                         int steps = Ui.Run(form,
                             () =>
                             {
@@ -85,32 +99,9 @@ namespace ClickScan.Tests
                                 Ui.Get<ScanEngine>(form, "_engine").PageScanned += (s, e) => form.Invoke((Action)cancel.PerformClick);
                                 return true;
                             },
-                            () =>
-                            {
-                                if (!scanDocument.Visible)
-                                {
-                                    return false;
-                                }
-                                Assert.Empty(preview.Items);
-                                Assert.Empty(Directory.GetFiles(_folder));
-                                File.WriteAllText(badSheet, "not an image");
-                                name.Text = "Dropped";
-                                scanDocument.PerformClick();
-                                return true;
-                            },
+                            emptyThenScan("Dropped"),
                             answer("No"),
-                            () =>
-                            {
-                                if (!scanDocument.Visible)
-                                {
-                                    return false;
-                                }
-                                Assert.Empty(preview.Items);
-                                Assert.Empty(Directory.GetFiles(_folder));
-                                name.Text = "Kept";
-                                scanDocument.PerformClick();
-                                return true;
-                            },
+                            emptyThenScan("Kept"),
                             answer("Yes"),
                             () => scanDocument.Visible);
 
