@@ -14,7 +14,7 @@ namespace ClickScan
 {
     internal static class Program
     {
-        public const string UpdateFeedUrl = "http://updates.example/update.xml";
+        public const string UpdateFeedUrl = "https://updates.example/update.xml";
 
         private const string _key =
             @"<RSAKeyValue><Modulus>kejb8NCxWkYgfJ3vdcQx7MRfqWizI0qcceCSFlSOKzdXRqxiw8dlvz13pgBwkiENBCRwBKvvyliwR1WcevK+Vfs3hkb1iWO9nm91l8mBin/yTjqVIGiJHQ/YCjj3j71dCl/BYhJR8cH/O4LCA51iUiFwFQ/1zup1UB+W6ojz5h8=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
@@ -217,7 +217,7 @@ namespace ClickScan
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(_logFile));
             }
-            File.AppendAllText(_logFile, line);
+            File.AppendAllText(_logFile, line + Environment.NewLine);
         }
 
         internal static bool ImportLicense(string fileName)

@@ -82,7 +82,7 @@ namespace ClickScan
 					
 						if (string.IsNullOrWhiteSpace(profile.PaperSize.Name) || profile.PaperSize.Name == "Custom")
 						{
-								sb.Append((profile.PaperSize.Width / 1000) + "\" x " + (profile.PaperSize.Height / 1000) + "\"");
+								sb.Append((profile.PaperSize.Width / 1000.0) + "\" x " + (profile.PaperSize.Height / 1000.0) + "\"");
 						}
 						else
 						{

@@ -29,9 +29,11 @@ namespace ClickScan {
 
         void WiaManager_DeviceAdded(object sender, DeviceEventArgs e)
         {
-			// Adds the device fetched by id, without checking whether it is already listed.
+			// Adds the scanner fetched by id, without checking whether it is already listed; an id
+			// that is gone again or names another kind of device adds nothing.
 			var device = WiaManager.GetDevice(e.DeviceId);
-			Add(device);
+			if (device != null)
+				Add(device);
         }
 
         protected override void Dispose(bool disposing)

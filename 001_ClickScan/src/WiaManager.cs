@@ -119,7 +119,7 @@ namespace ClickScan
             {
                 foreach(Wia.DeviceInfo info in _manager.DeviceInfos)
                 {
-                    if(info.DeviceID == deviceId)
+                    if(info.DeviceID == deviceId && info.Type == Wia.WiaDeviceType.ScannerDeviceType)
                         return GetDevice(info);
                 }
             }
@@ -127,7 +127,7 @@ namespace ClickScan
             {
             }
 
-            // Returns null both when the id is not found and when enumeration throws; callers
+            // Returns null both when no scanner has the id and when enumeration throws; callers
             // cannot tell the two apart.
             return null;
         }
@@ -262,9 +262,9 @@ namespace ClickScan
 
         public static bool HasPage(bool isFeeder, Wia.Device d, Wia.Item i)
         {
-            // The cast unboxes the value directly, so a missing property (null) throws here
-            // instead of reporting no page.
-            var status = (DocumentHandlingStatus)GetPropertyValue(WiaProperty.DocumentHandlingStatus, d.Properties, i.Properties);
+            // A scanner without the property (a flatbed-only one) has no feeder, and its flatbed is
+            // taken as ready.
+            var status = (DocumentHandlingStatus)(GetPropertyValue(WiaProperty.DocumentHandlingStatus, d.Properties, i.Properties) ?? DocumentHandlingStatus.FLAT_READY);
             // Only the flag for the chosen source is tested; a jam or an open cover does not by
             // itself make this false.
             if(status.HasFlag(isFeeder ? DocumentHandlingStatus.FEED_READY : DocumentHandlingStatus.FLAT_READY))

@@ -49,8 +49,8 @@ namespace ClickScan.Common.Config
 
         /// <summary>
         /// Rebuilds ScanProfiles from the file. Any exception while reading is shown to the user,
-        /// and the profiles read before it are kept. When no profile was read, the four defaults
-        /// are added and written back to the file.
+        /// and the profiles read before it are kept; the file is left as it is. Otherwise, when no
+        /// profile was read, the four defaults are added and written back to the file.
         /// </summary>
         public static void Refresh()
         {
@@ -105,6 +105,7 @@ namespace ClickScan.Common.Config
                 catch (Exception ex)
                 {
                     System.Windows.Forms.MessageBox.Show(ex.ToString());
+                    return;
                 }
             }
 
@@ -213,8 +214,9 @@ namespace ClickScan.Common.Config
                 using (var key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\Elmevel\\ClickScan"))
                 {
                     // The "u" format is sortable, with no culture-specific month names, so
-                    // TryParse can read it back.
-                    key.SetValue("ConfigLastUpdated", value.ToString("u"));
+                    // TryParse can read it back. It marks the time as UTC, so it is written in UTC
+                    // and read back as local time.
+                    key.SetValue("ConfigLastUpdated", value.ToUniversalTime().ToString("u"));
                 }
             }
         }

@@ -168,8 +168,9 @@ namespace ClickScan.ShellExtension
                 }
 
                 // The visible label is the profile name, so profiles with the same name look
-                // identical in the menu.
-                MenuItem item = new MenuItem() { Text = profile.Name, Data = (IntPtr)profile.Name.GetHashCode(), Hbitmap = profileIcon };
+                // identical in the menu. Data is the profile's index, which InvokeCommandInternal
+                // gets back as its id.
+                MenuItem item = new MenuItem() { Text = profile.Name, Data = (IntPtr)ClickScanConfig.ScanProfiles.IndexOf(profile), Hbitmap = profileIcon };
             
                 rootMenu.Children.Add(item);
             }

@@ -1,5 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
+using Application = System.Windows.Forms.Application;
+using Form = System.Windows.Forms.Form;
 using ClickScan.Common.Config;
 using Xunit;
 
@@ -41,6 +44,36 @@ namespace ClickScan.Tests
             Assert.Equal(new[] { 8270, 11690 }, new[] { read.PaperSize.Width, read.PaperSize.Height });
             Assert.False(read.PaperSize.IsAuto);
             Assert.Equal("New Profile 1", ClickScanConfig.CreateDefaultProfile().Name);
+
+            // A file that can't be read is reported, and no defaults are saved over it.
+            var unreadable = File.ReadAllText(ClickScanConfig.ConfigFileName).Replace("version=\"1\"", "version=\"2\"");
+            File.WriteAllText(ClickScanConfig.ConfigFileName, unreadable);
+            try
+            {
+                Ui.OnNewThread(() =>
+                {
+                    using (var form = new Form())
+                    {
+                        Ui.Run(form, () =>
+                        {
+                            form.BeginInvoke((Action)ClickScanConfig.Refresh);
+                            return true;
+                        }, () =>
+                        {
+                            var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x != form);
+                            box?.Close();
+                            return box != null;
+                        });
+                    }
+                });
+                Assert.Empty(ClickScanConfig.ScanProfiles);
+                Assert.Equal(unreadable, File.ReadAllText(ClickScanConfig.ConfigFileName));
+            }
+            finally
+            {
+                File.Delete(ClickScanConfig.ConfigFileName);
+                ClickScanConfig.Refresh();
+            }
         }
     }
 }

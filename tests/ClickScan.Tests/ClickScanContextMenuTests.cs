@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using ClickScan.Common.Config;
 using ClickScan.ShellExtension;
+using Foundry.Common;
 using Foundry.Common.Interop;
 using Xunit;
 
@@ -43,6 +45,33 @@ namespace ClickScan.Tests
 
             root = (PopupMenuItem)menu.QueryContextMenu().Single();
             Assert.Equal(added, root.Children[profiles].Text);
+        }
+
+        [Fact]
+        public void AProfileEntryStartsTheProgramWithProfileAndFolderAndTheSettingsEntryWithTheFolder()
+        {
+            var folder = TestEnvironment.NewFolder();
+            var guid = typeof(ScanEngine).Assembly.GetType("ClickScan.Program").GetField("_instanceGuid", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var received = new BlockingCollection<string[]>();
+            string[] args;
+
+            // The test is the running ClickScan to which each start hands its arguments.
+            using (var running = new SingleInstanceManager((Guid)guid))
+            {
+                running.ArgumentsReceived += (s, e) => received.Add(e.Args);
+                running.ListenForArgumentsFromSuccessiveInstances();
+                var menu = new ClickScanContextMenu();
+                menu.Initialize(new[] { folder });
+                menu.QueryContextMenu();
+
+                menu.InvokeCommand(1);
+                Assert.True(received.TryTake(out args, 30000), "ClickScan.exe starts");
+                Assert.Equal(new[] { "-p:" + ClickScanConfig.ScanProfiles[1].Name, "-o:" + folder }, args);
+
+                menu.InvokeCommand(ClickScanConfig.ScanProfiles.Count);
+                Assert.True(received.TryTake(out args, 30000), "ClickScan.exe starts");
+                Assert.Equal(new[] { "-o:" + folder }, args);
+            }
         }
 
         [Theory]

@@ -182,6 +182,14 @@ namespace ClickScan.Tests
                 }
             }
 
+            using (var devices = new WiaDeviceBindingSource())
+            {
+                // A device that is gone again when it is looked up is not listed.
+                int count = devices.Count;
+                Ui.Call(typeof(WiaManager), "manager_OnEvent", WiaEvent.WIA_EVENT_DEVICE_CONNECTED.ToString("B"), "WIA Second Scanner", "");
+                Assert.Equal(count, devices.Count);
+            }
+
             Ui.OnNewThread(() =>
             {
                 using (var form = new WaitForScannerForm())

@@ -11,6 +11,7 @@ namespace Foundry.Common.Interop
     public abstract class ShellExtensionBase
     {
         private string[] _files = new string[0];
+        private readonly Dictionary<int, IntPtr> _commandData = new Dictionary<int, IntPtr>();
 
         /// <summary>
         /// The Data of the extension's root menu item.
@@ -20,7 +21,7 @@ namespace Foundry.Common.Interop
         protected abstract IList<MenuItem> QueryContextMenuInternal();
 
         /// <summary>
-        /// Runs command number id (see QueryContextMenu) on the selected folders.
+        /// Runs the entry whose Data is id on the selected folders.
         /// </summary>
         protected abstract void InvokeCommandInternal(int id, string[] files);
 
@@ -41,20 +42,27 @@ namespace Foundry.Common.Interop
             IList<MenuItem> items = QueryContextMenuInternal();
             int next = 0;
 
+            _commandData.Clear();
             NumberCommands(items, ref next);
 
             return items;
         }
 
         /// <summary>
-        /// Invokes the entry whose CommandId is command on the folders given to Initialize.
+        /// Invokes the entry of the last menu built whose CommandId is command, on the folders
+        /// given to Initialize; InvokeCommandInternal gets the entry's Data. An unknown command
+        /// does nothing.
         /// </summary>
         public void InvokeCommand(int command)
         {
-            InvokeCommandInternal(command, _files);
+            IntPtr data;
+            if (_commandData.TryGetValue(command, out data))
+            {
+                InvokeCommandInternal((int)data, _files);
+            }
         }
 
-        private static void NumberCommands(IList<MenuItem> items, ref int next)
+        private void NumberCommands(IList<MenuItem> items, ref int next)
         {
             foreach (MenuItem item in items)
             {
@@ -67,6 +75,7 @@ namespace Foundry.Common.Interop
                 else if (!(item is SeparatorMenuItem))
                 {
                     item.CommandId = next++;
+                    _commandData[item.CommandId] = item.Data;
                 }
             }
         }
