@@ -30,7 +30,7 @@ namespace ClickScan
 						this.profileDetailLabel = new Label();
 						this.deviceLabel = new Label();
 						this.profileLabel = new Label();
-						this.focusBorderPanel6 = new FocusBorderPanel();
+						this.deviceFocusBorderPanel = new FocusBorderPanel();
 						this.deviceComboBox = new ComboBox();
 						this.statusLabel = new Label();
 						this.outputFolderFocusBorderPanel = new FocusBorderPanel();
@@ -44,28 +44,28 @@ namespace ClickScan
 						this.separator = new ToolStripSeparator();
 						this.closeButton = new ToolStripButton();
 						this.nameLabel = new Label();
-						this.panel1 = new Panel();
+						this.previewPanel = new Panel();
 						this.previewListView = new ListView();
 						this.previewImageList = new ImageList(this.components);
-						this.horizontalLine1 = new HorizontalLine();
-						this.horizontalSeparator1 = new HorizontalSeparator();
+						this.horizontalLine = new HorizontalLine();
+						this.horizontalSeparator = new HorizontalSeparator();
 						this.outputFolderLabel = new Label();
 						this.nameFocusBorderPanel = new FocusBorderPanel();
 						this.nameTextBox = new TextBox();
-						this.focusBorderPanel1 = new FocusBorderPanel();
+						this.profileFocusBorderPanel = new FocusBorderPanel();
 						this.profileComboBox = new ComboBox();
 						this.spinnerPictureBox = new PictureBox();
 						this.errorProvider = new ErrorProvider(this.components);
 						this.acceptButton = new Button();
 						this.topPanel = new TopPanel();
 						this.containerPanel.SuspendLayout();
-						this.focusBorderPanel6.SuspendLayout();
+						this.deviceFocusBorderPanel.SuspendLayout();
 						this.outputFolderFocusBorderPanel.SuspendLayout();
 						((ISupportInitialize)(this.locationSelectPictureBox)).BeginInit();
 						this.scanToolStrip.SuspendLayout();
-						this.panel1.SuspendLayout();
+						this.previewPanel.SuspendLayout();
 						this.nameFocusBorderPanel.SuspendLayout();
-						this.focusBorderPanel1.SuspendLayout();
+						this.profileFocusBorderPanel.SuspendLayout();
 						((ISupportInitialize)(this.spinnerPictureBox)).BeginInit();
 						((ISupportInitialize)(this.errorProvider)).BeginInit();
 						this.SuspendLayout();
@@ -81,15 +81,15 @@ namespace ClickScan
 						this.containerPanel.Controls.Add(this.profileDetailLabel, 1, 4);
 						this.containerPanel.Controls.Add(this.deviceLabel, 0, 1);
 						this.containerPanel.Controls.Add(this.profileLabel, 0, 2);
-						this.containerPanel.Controls.Add(this.focusBorderPanel6, 1, 1);
+						this.containerPanel.Controls.Add(this.deviceFocusBorderPanel, 1, 1);
 						this.containerPanel.Controls.Add(this.statusLabel, 0, 0);
 						this.containerPanel.Controls.Add(this.outputFolderFocusBorderPanel, 1, 6);
 						this.containerPanel.Controls.Add(this.scanToolStrip, 0, 8);
 						this.containerPanel.Controls.Add(this.nameLabel, 0, 7);
-						this.containerPanel.Controls.Add(this.panel1, 0, 9);
+						this.containerPanel.Controls.Add(this.previewPanel, 0, 9);
 						this.containerPanel.Controls.Add(this.outputFolderLabel, 0, 6);
 						this.containerPanel.Controls.Add(this.nameFocusBorderPanel, 1, 7);
-						this.containerPanel.Controls.Add(this.focusBorderPanel1, 1, 2);
+						this.containerPanel.Controls.Add(this.profileFocusBorderPanel, 1, 2);
 						this.containerPanel.Dock = DockStyle.Fill;
 						this.containerPanel.Location = new Point(0, 48);
 						this.containerPanel.Name = "containerPanel";
@@ -184,15 +184,15 @@ namespace ClickScan
 						this.profileLabel.Text = "Profile";
 						this.profileLabel.TextAlign = ContentAlignment.MiddleLeft;
 						// 
-						// focusBorderPanel6
+						// deviceFocusBorderPanel
 						// 
-						this.focusBorderPanel6.Controls.Add(this.deviceComboBox);
-						this.focusBorderPanel6.Dock = DockStyle.Fill;
-						this.focusBorderPanel6.Location = new Point(85, 57);
-						this.focusBorderPanel6.Name = "focusBorderPanel6";
-						this.focusBorderPanel6.Padding = new Padding(2);
-						this.focusBorderPanel6.Size = new Size(400, 32);
-						this.focusBorderPanel6.TabIndex = 0;
+						this.deviceFocusBorderPanel.Controls.Add(this.deviceComboBox);
+						this.deviceFocusBorderPanel.Dock = DockStyle.Fill;
+						this.deviceFocusBorderPanel.Location = new Point(85, 57);
+						this.deviceFocusBorderPanel.Name = "deviceFocusBorderPanel";
+						this.deviceFocusBorderPanel.Padding = new Padding(2);
+						this.deviceFocusBorderPanel.Size = new Size(400, 32);
+						this.deviceFocusBorderPanel.TabIndex = 0;
 						// 
 						// deviceComboBox
 						// 
@@ -357,17 +357,17 @@ namespace ClickScan
 						this.nameLabel.Text = "Name";
 						this.nameLabel.TextAlign = ContentAlignment.MiddleLeft;
 						// 
-						// panel1
+						// previewPanel
 						// 
-						this.containerPanel.SetColumnSpan(this.panel1, 3);
-						this.panel1.Controls.Add(this.previewListView);
-						this.panel1.Controls.Add(this.horizontalLine1);
-						this.panel1.Controls.Add(this.horizontalSeparator1);
-						this.panel1.Dock = DockStyle.Fill;
-						this.panel1.Location = new Point(15, 314);
-						this.panel1.Name = "panel1";
-						this.panel1.Size = new Size(738, 200);
-						this.panel1.TabIndex = 56;
+						this.containerPanel.SetColumnSpan(this.previewPanel, 3);
+						this.previewPanel.Controls.Add(this.previewListView);
+						this.previewPanel.Controls.Add(this.horizontalLine);
+						this.previewPanel.Controls.Add(this.horizontalSeparator);
+						this.previewPanel.Dock = DockStyle.Fill;
+						this.previewPanel.Location = new Point(15, 314);
+						this.previewPanel.Name = "previewPanel";
+						this.previewPanel.Size = new Size(738, 200);
+						this.previewPanel.TabIndex = 56;
 						// 
 						// previewListView
 						// 
@@ -390,24 +390,24 @@ namespace ClickScan
 						this.previewImageList.ImageSize = new Size(256, 256);
 						this.previewImageList.TransparentColor = Color.Transparent;
 						// 
-						// horizontalLine1
+						// horizontalLine
 						// 
-						this.horizontalLine1.Dock = DockStyle.Bottom;
-						this.horizontalLine1.Location = new Point(0, 199);
-						this.horizontalLine1.Name = "horizontalLine1";
-						this.horizontalLine1.Size = new Size(738, 1);
-						this.horizontalLine1.TabIndex = 42;
-						this.horizontalLine1.Text = "horizontalLine1";
+						this.horizontalLine.Dock = DockStyle.Bottom;
+						this.horizontalLine.Location = new Point(0, 199);
+						this.horizontalLine.Name = "horizontalLine";
+						this.horizontalLine.Size = new Size(738, 1);
+						this.horizontalLine.TabIndex = 42;
+						this.horizontalLine.Text = "horizontalLine";
 						// 
-						// horizontalSeparator1
+						// horizontalSeparator
 						// 
-						this.horizontalSeparator1.Dock = DockStyle.Top;
-						this.horizontalSeparator1.Location = new Point(0, 0);
-						this.horizontalSeparator1.MinimumSize = new Size(0, 8);
-						this.horizontalSeparator1.Name = "horizontalSeparator1";
-						this.horizontalSeparator1.Size = new Size(738, 8);
-						this.horizontalSeparator1.TabIndex = 41;
-						this.horizontalSeparator1.Text = "horizontalSeparator1";
+						this.horizontalSeparator.Dock = DockStyle.Top;
+						this.horizontalSeparator.Location = new Point(0, 0);
+						this.horizontalSeparator.MinimumSize = new Size(0, 8);
+						this.horizontalSeparator.Name = "horizontalSeparator";
+						this.horizontalSeparator.Size = new Size(738, 8);
+						this.horizontalSeparator.TabIndex = 41;
+						this.horizontalSeparator.Text = "horizontalSeparator";
 						// 
 						// outputFolderLabel
 						// 
@@ -446,16 +446,16 @@ namespace ClickScan
 						this.nameTextBox.Leave += new EventHandler(this.nameTextBox_Leave);
 						this.nameTextBox.Validating += new CancelEventHandler(this.textBox_Validating);
 						// 
-						// focusBorderPanel1
+						// profileFocusBorderPanel
 						// 
-						this.focusBorderPanel1.Controls.Add(this.profileComboBox);
-						this.focusBorderPanel1.Dock = DockStyle.Fill;
-						this.focusBorderPanel1.Location = new Point(85, 95);
-						this.focusBorderPanel1.Margin = new Padding(3, 3, 3, 0);
-						this.focusBorderPanel1.Name = "focusBorderPanel1";
-						this.focusBorderPanel1.Padding = new Padding(2);
-						this.focusBorderPanel1.Size = new Size(400, 32);
-						this.focusBorderPanel1.TabIndex = 1;
+						this.profileFocusBorderPanel.Controls.Add(this.profileComboBox);
+						this.profileFocusBorderPanel.Dock = DockStyle.Fill;
+						this.profileFocusBorderPanel.Location = new Point(85, 95);
+						this.profileFocusBorderPanel.Margin = new Padding(3, 3, 3, 0);
+						this.profileFocusBorderPanel.Name = "profileFocusBorderPanel";
+						this.profileFocusBorderPanel.Padding = new Padding(2);
+						this.profileFocusBorderPanel.Size = new Size(400, 32);
+						this.profileFocusBorderPanel.TabIndex = 1;
 						// 
 						// profileComboBox
 						// 
@@ -534,16 +534,16 @@ namespace ClickScan
 						this.Load += new EventHandler(this.ScanForm_Load);
 						this.containerPanel.ResumeLayout(false);
 						this.containerPanel.PerformLayout();
-						this.focusBorderPanel6.ResumeLayout(false);
+						this.deviceFocusBorderPanel.ResumeLayout(false);
 						this.outputFolderFocusBorderPanel.ResumeLayout(false);
 						this.outputFolderFocusBorderPanel.PerformLayout();
 						((ISupportInitialize)(this.locationSelectPictureBox)).EndInit();
 						this.scanToolStrip.ResumeLayout(false);
 						this.scanToolStrip.PerformLayout();
-						this.panel1.ResumeLayout(false);
+						this.previewPanel.ResumeLayout(false);
 						this.nameFocusBorderPanel.ResumeLayout(false);
 						this.nameFocusBorderPanel.PerformLayout();
-						this.focusBorderPanel1.ResumeLayout(false);
+						this.profileFocusBorderPanel.ResumeLayout(false);
 						((ISupportInitialize)(this.spinnerPictureBox)).EndInit();
 						((ISupportInitialize)(this.errorProvider)).EndInit();
 						this.ResumeLayout(false);
@@ -558,10 +558,10 @@ namespace ClickScan
 				private ToolStripButton scanButton;
 				private ToolStripButton cancelButton;
 				private Label nameLabel;
-				private Panel panel1;
+				private Panel previewPanel;
 				private ListView previewListView;
-				private HorizontalLine horizontalLine1;
-				private HorizontalSeparator horizontalSeparator1;
+				private HorizontalLine horizontalLine;
+				private HorizontalSeparator horizontalSeparator;
 				private Label outputFolderLabel;
 				private FocusBorderPanel nameFocusBorderPanel;
 				private TextBox nameTextBox;
@@ -569,9 +569,9 @@ namespace ClickScan
 				private TopPanel topPanel;
 				private Label deviceLabel;
 				private Label profileLabel;
-				private FocusBorderPanel focusBorderPanel1;
+				private FocusBorderPanel profileFocusBorderPanel;
 				private ComboBox profileComboBox;
-				private FocusBorderPanel focusBorderPanel6;
+				private FocusBorderPanel deviceFocusBorderPanel;
 				private ComboBox deviceComboBox;
 				private ToolStripButton scanPagesButton;
 				private ToolStripButton scanDocumentButton;
