@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using Foundry.Common;
 using Foundry.Common.Windows;
-using ClickScan;
 using ClickScan.Common.Config;
 using ClickScan.Properties;
 
@@ -51,11 +50,11 @@ namespace ClickScan
 						this.BeginInvokeIfRequired(() =>
 								{
 										// This key must match the item Name set in
-										// engine_PageCompleted, since the list item is looked up
+										// engine_PageScanned, since the list item is looked up
 										// by it.
 										var key = "page" + e.Page.Index;
 										int imageIndex = previewImageList.Images.IndexOfKey(key);
-										if (previewImageList.Images.IndexOfKey(key) == -1)
+										if (imageIndex == -1)
 										{
 												previewImageList.Images.Add(key, e.Page.ThumbnailImage);
 										}
@@ -102,11 +101,11 @@ namespace ClickScan
 						profileDetailLabel.Text = sb.ToString();
 				}
 
-				void engine_EngineEnded(object sender, EventArgs e)
+				void engine_ScanEnded(object sender, EventArgs e)
 				{
 						this.BeginInvokeIfRequired(() =>
 						{
-								statusLabel.Text = "Scan Complete - " + StringHelper.CombineAndPluralize(previewListView.Items.Count, "page") + "";
+								statusLabel.Text = "Scan Complete - " + StringHelper.CombineAndPluralize(previewListView.Items.Count, "page");
 								spinnerPictureBox.Visible = false;
 
 								nameTextBox.Text = null;
@@ -178,7 +177,7 @@ namespace ClickScan
 						});
 				}
 
-				void engine_PageCompleted(object sender, ScannedPageEventArgs e)
+				void engine_PageScanned(object sender, ScannedPageEventArgs e)
 				{
 						this.BeginInvokeIfRequired(() =>
 						{
@@ -194,7 +193,7 @@ namespace ClickScan
 						});
 				}
 
-				void engine_EngineStarted(object sender, EventArgs e)
+				void engine_ScanStarted(object sender, EventArgs e)
 				{
 						this.BeginInvokeIfRequired(() =>
 						{
@@ -252,7 +251,7 @@ namespace ClickScan
 						outputLabel.Visible = true;
 						scannerLabel.Visible = true;
 						// During a scan the detail label moves to column 0 to line up under the
-						// scanner and output labels. engine_EngineEnded moves it back to column 1.
+						// scanner and output labels. engine_ScanEnded moves it back to column 1.
 						containerPanel.SetColumn(profileDetailLabel, 0);
 						profileDetailLabel.Margin = new Padding(profileDetailLabel.Margin.Left, profileDetailLabel.Margin.Top, profileDetailLabel.Margin.Right, 3);
 
@@ -265,11 +264,11 @@ namespace ClickScan
 								// why profile and device changes drop the engine.
 								_engine = new ScanEngine(device, profile, previewImageList.ImageSize.Width, previewImageList.ImageSize.Height);
 								
-								_engine.ScanStarted += engine_EngineStarted;
-								_engine.PageScanned += engine_PageCompleted;
+								_engine.ScanStarted += engine_ScanStarted;
+								_engine.PageScanned += engine_PageScanned;
 								_engine.PageThumbnail += engine_PageThumbnail;
 								_engine.PagePostProcessed += engine_PagePostProcessed;
-								_engine.ScanEnded += engine_EngineEnded;
+								_engine.ScanEnded += engine_ScanEnded;
 						
 								previewListView.Items.Clear();
 								previewImageList.Images.Clear();
@@ -295,7 +294,7 @@ namespace ClickScan
 
 				private void cancelButton_Click(object sender, EventArgs e)
 				{
-						// Disabled to stop repeated cancel requests; engine_EngineEnded re-enables
+						// Disabled to stop repeated cancel requests; engine_ScanEnded re-enables
 						// it and restores its text.
 						cancelButton.Enabled = false;
 						cancelButton.Text = "Cancelling...";
@@ -362,7 +361,7 @@ namespace ClickScan
 												_waitForm.Owner = null;
 												this.SetNativeEnabled(true);
 
-												if (_waitForm.DialogResult != System.Windows.Forms.DialogResult.OK)
+												if (_waitForm.DialogResult != DialogResult.OK)
 												{
 														Close();
 												}
@@ -437,12 +436,12 @@ namespace ClickScan
 						else if (profile.PaperSize.Width > profile.PaperSize.Height)
 						{
 								// Wide is shorter, use ratio to figure out actual height.
-								previewImageList.ImageSize = new Size(256, (int)(256 * ((float)profile.PaperSize.Height / (float)profile.PaperSize.Width)));
+								previewImageList.ImageSize = new Size(256, (int)(256 * (profile.PaperSize.Height / (float)profile.PaperSize.Width)));
 						}
 						else
 						{
 								// Tall is shorter, use ratio to figure out actual width.
-								previewImageList.ImageSize = new Size((int)(256 * ((float)profile.PaperSize.Width / (float)profile.PaperSize.Height)), 256);
+								previewImageList.ImageSize = new Size((int)(256 * (profile.PaperSize.Width / (float)profile.PaperSize.Height)), 256);
 						}
 
 						// Prefer the program's output path, otherwise fall back to the profile's output folder.
@@ -494,13 +493,13 @@ namespace ClickScan
 				private void ScanForm_FormClosing(object sender, FormClosingEventArgs e)
 				{
 						// Closing during a scan is refused and turned into a cancel;
-						// engine_EngineEnded closes the form once the engine stops.
+						// engine_ScanEnded closes the form once the engine stops.
 						if (IsScanning)
 						{
 								e.Cancel = true;
 
 								_closeOnScanEnd = true;
-								cancelButton_Click(null, System.EventArgs.Empty);
+								cancelButton_Click(null, EventArgs.Empty);
 						}
 				}
 
