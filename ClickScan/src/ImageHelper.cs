@@ -11,48 +11,48 @@ namespace ClickScan
 {
     public static class ImageHelper
     {
-        public static Bitmap RenderOutput(Bitmap sourceB, ScanProfile profile)
+        public static Bitmap RenderOutput(Bitmap source, ScanProfile profile)
         {
-            Rectangle sd;
+            Rectangle sourceRectangle;
             // Cropping is only tried when the paper size is automatic; a fixed size always keeps
             // the whole scan.
             if (!profile.PaperSize.IsAuto)
-                sd = new Rectangle(0, 0, sourceB.Width, sourceB.Height);
+                sourceRectangle = new Rectangle(0, 0, source.Width, source.Height);
             else
-                sd = FindCropRectangle(sourceB);       
+                sourceRectangle = FindCropRectangle(source);       
             Bitmap clone = null;
 
-            int d = (int)sourceB.HorizontalResolution;
+            int dpi = (int)source.HorizontalResolution;
             // OutputScale is a percent of the source's horizontal DPI; for a 300 DPI scan at 50,
             // newDpi is 150 and f is 0.5. Truncation can give zero, which makes the Bitmap
             // constructor throw.
-            int newDpi = (int)((float)d * (float)profile.OutputScale / 100f);
+            int newDpi = (int)(dpi * profile.OutputScale / 100f);
             // f is taken from the truncated DPI, not OutputScale, so the pixel size stays in step
             // with the resolution stamped on the output.
-            float f = (float)newDpi / (float)d;
+            float f = newDpi / (float)dpi;
 
             try
             {
-                clone = new Bitmap((int)(sd.Width * f), (int)(sd.Height * f));
+                clone = new Bitmap((int)(sourceRectangle.Width * f), (int)(sourceRectangle.Height * f));
                 clone.SetResolution(newDpi, newDpi);
 
-                using (Graphics ga = Graphics.FromImage(clone))
+                using (Graphics g = Graphics.FromImage(clone))
                 {
                     // When nothing is scaled or cropped, the pixels are copied directly and the
                     // high-quality settings are skipped.
-                    if (f == 1 && sd.Width == sourceB.Width && sd.Height == sourceB.Height)
+                    if (f == 1 && sourceRectangle.Width == source.Width && sourceRectangle.Height == source.Height)
                     {
-                        ga.DrawImageUnscaled(sourceB, 0, 0);
+                        g.DrawImageUnscaled(source, 0, 0);
                     }
                     else
                     {
-                        ga.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                        ga.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                        ga.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
+                        g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                        g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                        g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                         // SourceCopy replaces destination pixels, including alpha, instead of
                         // blending over the blank bitmap.
-                        ga.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
-                        ga.DrawImage(sourceB, new Rectangle(0, 0, clone.Width, clone.Height), sd, GraphicsUnit.Pixel);
+                        g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+                        g.DrawImage(source, new Rectangle(0, 0, clone.Width, clone.Height), sourceRectangle, GraphicsUnit.Pixel);
                     }
                 }
 
@@ -67,9 +67,9 @@ namespace ClickScan
             }
         }
 
-        private static Rectangle FindCropRectangle(Bitmap sourceB)
+        private static Rectangle FindCropRectangle(Bitmap source)
         {           
-            return new Rectangle(0, 0, sourceB.Width, sourceB.Height);
+            return new Rectangle(0, 0, source.Width, source.Height);
         }
 
         public static Bitmap CreateThumbnail(Bitmap b, int width, int height)

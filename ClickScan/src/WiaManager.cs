@@ -40,7 +40,7 @@ namespace ClickScan
         }
 
         /// <summary>
-        /// Eventhanler for when plugin/unplug events are received.
+        /// Event handler for when plugin/unplug events are received.
         /// </summary>
         /// <remarks>
         /// http://msdn.microsoft.com/en-us/library/windows/desktop/ms633748(v=vs.85).aspx
@@ -164,7 +164,7 @@ namespace ClickScan
             var props = new Dictionary<WiaProperty, object>();
             // Probing leaves the item set to the last accepted DPI, so the scanner's resolution
             // changes as a side effect.
-            foreach(var dpi in _availableSizes)
+            foreach(var dpi in _candidateDpis)
             {
                 try
                 {
@@ -204,8 +204,8 @@ namespace ClickScan
         {
             var results = new Dictionary<WiaProperty, object>();
 
-            foreach(var offset in propertyIdList)
-                results[offset] = null;
+            foreach(var propertyId in propertyIdList)
+                results[propertyId] = null;
             foreach(var deviceProperties in propertiesCollectionList)
                 foreach(Wia.Property deviceProperty in deviceProperties)
                 {
@@ -260,11 +260,11 @@ namespace ClickScan
             }
         }
 
-        public static bool HasPage(bool isFeeder, Wia.Device d, Wia.Item i)
+        public static bool HasPage(bool isFeeder, Wia.Device device, Wia.Item item)
         {
             // A scanner without the property (a flatbed-only one) has no feeder, and its flatbed is
             // taken as ready.
-            var status = (DocumentHandlingStatus)(GetPropertyValue(WiaProperty.DocumentHandlingStatus, d.Properties, i.Properties) ?? DocumentHandlingStatus.FLAT_READY);
+            var status = (DocumentHandlingStatus)(GetPropertyValue(WiaProperty.DocumentHandlingStatus, device.Properties, item.Properties) ?? DocumentHandlingStatus.FLAT_READY);
             // Only the flag for the chosen source is tested; a jam or an open cover does not by
             // itself make this false.
             if(status.HasFlag(isFeeder ? DocumentHandlingStatus.FEED_READY : DocumentHandlingStatus.FLAT_READY))
@@ -279,7 +279,7 @@ namespace ClickScan
         /// Candidate resolutions probed by GetSupportedDpiList, in ascending order, so the result
         /// keeps that order.
         /// </summary>
-        private static readonly int[] _availableSizes = { 75, 100, 150, 200, 300, 400, 500, 600, 900, 1200, 2400, 4800 };
+        private static readonly int[] _candidateDpis = { 75, 100, 150, 200, 300, 400, 500, 600, 900, 1200, 2400, 4800 };
 
         #endregion
 
