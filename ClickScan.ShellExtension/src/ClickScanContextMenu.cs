@@ -209,7 +209,7 @@ namespace ClickScan.ShellExtension
 
             // The program is looked for first next to this assembly and then under the registered
             // install path.
-            string path = Path.Combine(System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ClickScan.exe");
+            string path = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "ClickScan.exe");
 
             string installPath = this.InstallPath;
 

@@ -206,9 +206,9 @@ namespace ClickScan
 
         private static void HandleException(Exception ex)
         {
-            string s = "Unhandled exception occured. Message: " + ex.ToString();
-            WriteLog(s);
-            MessageBox.Show(s);
+            string message = "Unhandled exception occured. Message: " + ex.ToString();
+            WriteLog(message);
+            MessageBox.Show(message);
         }
 
         public static void WriteLog(string line)

@@ -125,7 +125,7 @@ namespace ClickScan
             catch (Exception ex)
             {
                 IsErrored = true;
-                Program.WriteLog("Scan error: " + ex + Environment.NewLine);
+                Program.WriteLog("Scan error: " + ex);
             }
 
             IsScanning = false;
